@@ -138,11 +138,11 @@ public static class Example
                 return;
             if (words[0] == "wait")
             {
-                for (int i = (int)Math.Round(Parse<float>(words[1]) / FrameTime); i > 0; i--)
+                for (int i = (int)Math.Round((float)Argument(words[1], typeof(float)) / FrameTime); i > 0; i--)
                     Engine.Frame(FrameTime);
             }
             else if (words[0] == "mouse")
-                Input.mousePosition = new Vector3(Parse<float>(words[1]), Parse<float>(words[2]), 0);
+                Input.mousePosition = new Vector3((float)Argument(words[1], typeof(float)), (float)Argument(words[2], typeof(float)), 0);
             else if (words[0] == "show")
                 Show();
             else
@@ -153,11 +153,6 @@ public static class Example
             e = e is TargetInvocationException ? e.InnerException : e;
             Console.WriteLine(e.GetType().Name + ": " + e.Message);
         }
-    }
-
-    static T Parse<T>(string text)
-    {
-        return (T)Convert.ChangeType(text, typeof(T), CultureInfo.InvariantCulture);
     }
 
     /// <summary>
