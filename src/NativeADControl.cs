@@ -188,8 +188,12 @@ public class NativeADControl : MonoBehaviour
         if (String.IsNullOrEmpty(www.error))
         {
             // Pixels per unit is width / 6, so the sprite is always 6 world units wide. For
-            // example, a 1200 px image gets 200 ppu. The pivot is centred.
-            nativeAdTexture = Sprite.Create(www.texture, new Rect(0, 0, www.texture.width, www.texture.height), new Vector2(0.5f, 0.5f), (float)www.texture.width / 6f);
+            // example, a 1200 px image gets 200 ppu. The pivot is centred. Each read of www.texture
+            // makes a new texture, so it is read once, and the previous ad's texture is destroyed.
+            Texture2D texture = www.texture;
+            if (nativeAdTexture != null)
+                Destroy(nativeAdTexture.texture);
+            nativeAdTexture = Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), new Vector2(0.5f, 0.5f), (float)texture.width / 6f);
         }
         else
         {

@@ -58,8 +58,12 @@ public class SlidingPreviewControl : MonoBehaviour, IDragHandler, IPointerDownHa
 			yPos = 200;
 		}
 		gameObject.SetActive (true);
+		StopAllCoroutines ();
 		if (animate) {
 			StartCoroutine (_ShowPanel ());
+		} else {
+			previewRect.anchoredPosition = new Vector2 (xPos, yPos);
+			previewRect.localScale = Vector3.one;
 		}
 	}
 
@@ -78,9 +82,13 @@ public class SlidingPreviewControl : MonoBehaviour, IDragHandler, IPointerDownHa
 	}
 
 	public void HidePanel () {
-		// Position is saved before the hide animation moves it to the hidden spot.
-		PlayerPrefs.SetFloat ("slidingPreviewX", previewRect.anchoredPosition.x);
-		PlayerPrefs.SetFloat ("slidingPreviewY", previewRect.anchoredPosition.y);
+		// Position is saved before the hide animation moves it to the hidden spot, and only from a
+		// fully shown panel, not from one halfway through a slide.
+		if (previewRect.localScale == Vector3.one) {
+			PlayerPrefs.SetFloat ("slidingPreviewX", previewRect.anchoredPosition.x);
+			PlayerPrefs.SetFloat ("slidingPreviewY", previewRect.anchoredPosition.y);
+		}
+		StopAllCoroutines ();
 		StartCoroutine (_HidePanel ());
 	}
 

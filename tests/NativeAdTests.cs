@@ -27,6 +27,9 @@ public class NativeAdTests : SceneTest
         NativeADUnit unit = Find<NativeADUnit>("SettingsAd");
         Assert.Equal((12, 2f), (unit.nativeAdTexture.sprite.texture.width, unit.nativeAdTexture.sprite.pixelsPerUnit));
         Assert.Equal(("Play now", "Install"), (unit.headlineContent.text, unit.callToActionContent.text));
+        Sprite first = unit.nativeAdTexture.sprite;
+        Enter("NativeADControl GetNativeAdContent Go*Get", "wait 0.02", "NativeADControl ShowSettingsNativeAd");
+        Assert.True(first.texture == null && unit.nativeAdTexture.sprite.texture != null);
         Assert.Equal(new[] { "RefreshAD", "activity: refresh_Native_AdMob()", "activity: DeleteNativeAdsContent()" },
             Enter("NativeADControl RefreshAd", "NativeADControl DeleteNativeAdContentFromMemory"));
         Assert.Empty(Directory.GetFiles(Folder));

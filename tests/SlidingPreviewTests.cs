@@ -26,4 +26,21 @@ public class SlidingPreviewTests : SceneTest
         Enter("SlidingPreview ShowPanel true", "wait 1");
         Assert.Equal(new Vector2(250, 210), rect.anchoredPosition);
     }
+
+    [Fact]
+    public void ASlideCutShortByTheOtherOneEndsAndKeepsTheSavedPosition()
+    {
+        GameObject panel = Find("SlidingPreview");
+        RectTransform rect = (RectTransform)panel.transform;
+        Enter("SlidingPreview ShowPanel true", "wait 1", "mouse 0 0", "SlidingPreview OnPointerDown", "mouse 50 10", "SlidingPreview OnDrag");
+        Enter("SlidingPreview HidePanel", "wait 0.05", "SlidingPreview ShowPanel false", "wait 1");
+        Assert.True(panel.activeSelf);
+        Assert.Equal((new Vector2(250, 210), Vector3.one), (rect.anchoredPosition, rect.localScale));
+
+        Enter("SlidingPreview ShowPanel true", "wait 0.05", "SlidingPreview HidePanel", "wait 1");
+        Assert.False(panel.activeSelf);
+        Assert.Equal(((Vector2)Find("PreviewHidePos").transform.position, Vector3.zero), (rect.anchoredPosition, rect.localScale));
+        Enter("SlidingPreview ShowPanel true", "wait 1");
+        Assert.Equal(new Vector2(250, 210), rect.anchoredPosition);
+    }
 }

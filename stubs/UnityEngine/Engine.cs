@@ -9,7 +9,24 @@ namespace UnityEngine
 {
     public class Object
     {
+        bool destroyed;
+
         public virtual string name { get; set; }
+
+        /// <summary>
+        /// A destroyed object then equals null, as in Unity.
+        /// </summary>
+        public static void Destroy(Object obj)
+        {
+            if (!ReferenceEquals(obj, null))
+                obj.destroyed = true;
+        }
+
+        public static bool operator ==(Object a, Object b) => ReferenceEquals(a, b) || (IsGone(a) && IsGone(b));
+        public static bool operator !=(Object a, Object b) => !(a == b);
+        static bool IsGone(Object obj) => ReferenceEquals(obj, null) || obj.destroyed;
+        public override bool Equals(object other) => ReferenceEquals(this, other);
+        public override int GetHashCode() => base.GetHashCode();
 
         /// <summary>
         /// Active objects only, as in Unity.
@@ -90,7 +107,12 @@ namespace UnityEngine
         public void StartCoroutine(IEnumerator routine)
         {
             if (routine.MoveNext())
-                Engine.coroutines.Add(routine);
+                Engine.coroutines.Add((this, routine));
+        }
+
+        public void StopAllCoroutines()
+        {
+            Engine.coroutines.RemoveAll(c => c.owner == this);
         }
 
         public void Invoke(string methodName, float time)
@@ -172,7 +194,7 @@ namespace UnityEngine
     {
         internal static readonly List<GameObject> objects = new List<GameObject>();
         internal static readonly List<(MonoBehaviour owner, string method, float due)> invokes = new List<(MonoBehaviour, string, float)>();
-        internal static readonly List<IEnumerator> coroutines = new List<IEnumerator>();
+        internal static readonly List<(MonoBehaviour owner, IEnumerator routine)> coroutines = new List<(MonoBehaviour, IEnumerator)>();
         internal static float time;
 
         public static IReadOnlyList<GameObject> Objects => objects;
@@ -202,10 +224,10 @@ namespace UnityEngine
                 invokes.Remove(due);
                 due.owner.Send(due.method);
             }
-            foreach (IEnumerator routine in coroutines.ToList())
+            foreach (var coroutine in coroutines.ToList())
             {
-                if (!routine.MoveNext())
-                    coroutines.Remove(routine);
+                if (!coroutine.routine.MoveNext())
+                    coroutines.Remove(coroutine);
             }
         }
 

@@ -228,7 +228,13 @@ namespace UnityEngine
     {
         public string url { get; }
         public string error { get; } = "";
-        public Texture2D texture { get; }
+        readonly ImageResult image;
+        readonly string path;
+
+        /// <summary>
+        /// Each read makes a new texture, as in Unity.
+        /// </summary>
+        public Texture2D texture => image == null ? null : new Texture2D(image.Width, image.Height) { name = Path.GetFileNameWithoutExtension(path) };
 
         public WWW(string url)
         {
@@ -237,9 +243,8 @@ namespace UnityEngine
             {
                 if (!url.StartsWith("file://"))
                     throw new NotSupportedException("only file:// URLs are read here");
-                string path = url.Substring("file://".Length);
-                ImageResult image = ImageResult.FromMemory(File.ReadAllBytes(path));
-                texture = new Texture2D(image.Width, image.Height) { name = Path.GetFileNameWithoutExtension(path) };
+                path = url.Substring("file://".Length);
+                image = ImageResult.FromMemory(File.ReadAllBytes(path));
             }
             catch (Exception e)
             {
