@@ -193,7 +193,7 @@ public class NativeADControl : MonoBehaviour
             Texture2D texture = www.texture;
             if (nativeAdTexture != null)
                 Destroy(nativeAdTexture.texture);
-            nativeAdTexture = Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), new Vector2(0.5f, 0.5f), (float)texture.width / 6f);
+            nativeAdTexture = Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), new Vector2(0.5f, 0.5f), texture.width / 6f);
         }
         else
         {
