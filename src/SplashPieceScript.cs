@@ -36,8 +36,8 @@ public class SplashPieceScript : MonoBehaviour
         if(doAnimate)
         {
             transform.eulerAngles = Vector3.MoveTowards(transform.eulerAngles, targetRot, rotSpeed * Time.deltaTime);
-                        // Timer grows every frame, so pieces accelerate the longer they move.
-                        timer += Time.deltaTime * 0.025f;
+            // Timer grows every frame, so pieces accelerate the longer they move.
+            timer += Time.deltaTime * 0.025f;
             transform.position += moveVector * timer;
         }
     }
