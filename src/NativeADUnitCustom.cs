@@ -43,11 +43,11 @@ public class NativeADUnitCustom : MonoBehaviour
     /// Renaming the fallback object to the package name lets click handling recover which store
     /// page to open.
     /// </summary>
-    public void DeactivateAdAndShowAlt(Promo s)
+    public void DeactivateAdAndShowAlt(Promo promo)
     {
         nativeAd.SetActive(false);
         altNativeAd.SetActive(true);
-        altNativeAd.GetComponent<SpriteRenderer>().sprite = s.icon;
-        altNativeAd.name = s.packageName;
+        altNativeAd.GetComponent<SpriteRenderer>().sprite = promo.icon;
+        altNativeAd.name = promo.packageName;
     }
 }
